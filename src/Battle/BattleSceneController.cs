@@ -1,0 +1,32 @@
+using UnityEngine;
+
+namespace Battle
+{
+    public class BattleSceneController : MonoBehaviour
+    {
+        private BattleManager battleManager;
+        private const string resoucesPath = "Scene/";
+
+        /// <summary>
+        /// BattleManager must be initialised before InitVisual, because the floor size reads
+        /// mapWidth and mapHeight set in Init.
+        /// </summary>
+        public void Awake()
+        {
+            battleManager = new BattleManager();
+            battleManager.Init();
+
+            InitVisual();
+        }
+
+        private void InitVisual()
+        {
+            //plan
+            string planName = "plan1";
+            // Loads the prefab at Resources path Scene/plan1 and parents it under this object.
+            GameObject planObject = Object.Instantiate(Resources.Load<GameObject>(resoucesPath + planName), transform);
+            var planCtrl = planObject.GetComponent<PlanControl>();
+            planCtrl.InitSize(battleManager.mapWidth, battleManager.mapHeight);
+        }
+    }
+}
