@@ -59,14 +59,13 @@ public class ListController : MonoBehaviour {
         return null;
     }
     /// <summary>
-    /// Compares by reference, so a separately boxed int or an equal but distinct string never
-    /// matches.
+    /// Compares with Equals, so an equal number or string from Lua matches.
     /// </summary>
     public GameObject FindGameObjectByTag(object tag)
     {
         foreach(var item in TagList)
         {
-            if (item.Value == tag)
+            if (Equals(item.Value, tag))
                 return item.Key;
         }
         return null;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Firefly.Core.Utility;
-using Firefly.Unity.Global;
 using Firefly.Unity;
 using XLua;
 using System.Collections.Generic;
@@ -70,8 +69,7 @@ public class LuaManager : Singleton<LuaManager>
     }
 
     /// <summary>
-    /// Null results are stored too, so a name missing on its first lookup stays null on later
-    /// calls.
+    /// Only found functions are stored, so a name that Lua defines later is found then.
     /// </summary>
     private Dictionary<string, LuaFunction> dicLuafunctionDic = new Dictionary<string, LuaFunction>();
 
@@ -84,7 +82,8 @@ public class LuaManager : Singleton<LuaManager>
         if (!dicLuafunctionDic.TryGetValue(fileName, out luaFunc))
         {
             luaFunc = luaState.GetFunction(fileName);
-            dicLuafunctionDic[fileName] = luaFunc;
+            if (luaFunc != null)
+                dicLuafunctionDic[fileName] = luaFunc;
         }
 
         return luaFunc;

@@ -23,8 +23,7 @@ public class SaveGameManager : Singleton<SaveGameManager>
         string data = SaveGame.Load<string>(file);
         int test = data.Length;
 
-        // Characters above 127 come back as '?', so only ASCII text survives the round trip.
-        return Encoding.ASCII.GetBytes(data);
+        return Encoding.UTF8.GetBytes(data);
     }
 
     public void DeleteFile(string file)

@@ -1,8 +1,6 @@
 using UnityEngine;
-using Firefly.Core.Procedure;
 using Firefly.Unity;
 using Firefly.Unity.Stage;
-using Firefly.Unity.Timer;
 using Firefly.Unity.UI;
 using Firefly.Unity.Utility;
 using Firefly.Core.Utility;
@@ -34,6 +32,7 @@ public class Startup :MonoBehaviour {
         AdManager.Instance.Init();
      
         //启动lua
+        UIEngine.Instance.ShowPanel<LoginPanel>("ui/LoginPanel");
         LuaManager.Instance.Init();
         
         LuaManager.Instance.DoFile("client_lua.lua");

@@ -2,7 +2,6 @@ using Firefly.Core.Utility;
 using UnityEngine;
 using XLua;
 using Firefly.Unity;
-using Firefly.Unity.Global;
 using System.Collections.Generic;
 using Firefly.Resource;
 using DG.Tweening;

@@ -34,6 +34,8 @@ namespace Battle
         public void CreateAgent(Vector2 pos, Vector2 rot)
         {
             BattleAgent agent = new BattleAgent();
+            agent.AgentManager = this;
+            agentList.Add(++GlobalID, agent);
         }
     }
 

@@ -32,6 +32,7 @@ namespace Battle
         {
             this.mapWidth = width;
             this.mapHeight = height;
+            EffectManager.CreateMap(width, height);
         }
     }
 }

@@ -65,11 +65,10 @@ namespace Battle
         /// </summary>
         public bool ContainTag(object tag)
         {
-            // Tags are compared by reference, so a boxed value never matches a separately boxed
-            // equal value.
+            // Tags are compared with Equals, so an equal boxed value matches.
             for (int i = 0; i < tagList.Count; i++)
             {
-                if (tagList[i] == tag)
+                if (Equals(tagList[i], tag))
                     return true;
             }
             return false;
