@@ -41,7 +41,7 @@ public class BattleTests
         manager.Init();
         for (int i = 0; i < forces.Length; i++)
         {
-            manager.AgentManager.CreateAgent(Vector2.zero, Vector2.zero);
+            manager.AgentManager.CreateAgent(new Vector2(), new Vector2());
             manager.AgentManager.GetAgent(i + 1).Forces = forces[i];
         }
         return manager;
@@ -95,7 +95,7 @@ public class BattleTests
         var effect = new EffectBase { BattleManager = manager, from = 1, to = 4 };
         Assert.Same(a1, effect.fromAgent);
         Assert.Null(effect.toAgent);
-        agents.CreateAgent(Vector2.zero, Vector2.zero);
+        agents.CreateAgent(new Vector2(), new Vector2());
         Assert.Same(agents.GetAgent(4), effect.toAgent);
 
         effect.AddTag(5);

@@ -34,12 +34,6 @@ namespace UnityEngine
             if (routine != null)
                 routine.done = true;
         }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Simulation.coroutines.Where(c => c.owner == this))
-                co.done = true;
-        }
     }
 
     public class YieldInstruction { }

@@ -36,8 +36,6 @@ namespace UnityEngine
 
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null); }
-
         /// <summary>
         /// Copies the whole hierarchy of a game object (or of a component's object). The copy keeps
         /// its local position and scale under the new parent.
@@ -332,7 +330,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
