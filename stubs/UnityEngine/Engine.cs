@@ -173,7 +173,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
         internal static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>
         /// Runs frames for the given seconds of game time, or until Application.Quit is called.
@@ -207,14 +207,14 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in behaviours.ToList())
             {
-                if (b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy && behaviours.Contains(b))
+                if (b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
                 {
                     b.started = true;
                     Call(b, "Start", null);
                 }
             }
             foreach (MonoBehaviour b in behaviours.ToList())
-                if (b.started && b.enabled && b.gameObject.activeInHierarchy && behaviours.Contains(b))
+                if (b.started && b.enabled && b.gameObject.activeInHierarchy)
                     Call(b, "Update", null);
             foreach (Coroutine co in coroutines.ToList())
             {
@@ -273,7 +273,7 @@ namespace UnityEngine
         /// </summary>
         internal static bool Call(MonoBehaviour target, string name, object value)
         {
-            string key = target.GetType().FullName + "." + name;
+            var key = (target.GetType(), name);
             MethodInfo m;
             if (!methods.TryGetValue(key, out m))
             {

@@ -96,8 +96,10 @@ namespace UnityEngine
             JsonElement r;
             if (typeof(Object).IsAssignableFrom(type))
             {
-                GameObject target = v.TryGetProperty("res", out r) ? Resources.Load<GameObject>(r.GetString())
-                    : string.IsNullOrEmpty(v.GetProperty("child").GetString()) ? root : root.transform.Find(v.GetProperty("child").GetString()).gameObject;
+                bool res = v.TryGetProperty("res", out r);
+                string child = res ? null : v.GetProperty("child").GetString();
+                GameObject target = res ? Resources.Load<GameObject>(r.GetString())
+                    : string.IsNullOrEmpty(child) ? root : root.transform.Find(child).gameObject;
                 return type == typeof(GameObject) ? target : (object)target.GetComponent(type);
             }
             if (type == typeof(Vector3) || type == typeof(Color))
