@@ -11,6 +11,11 @@ using Xunit;
 
 public class EngineTests
 {
+    public EngineTests()
+    {
+        TestGame.Ensure();
+    }
+
     [Fact]
     public void TimersRunOnceOrLoopUntilRemovedThroughFailures()
     {
@@ -47,7 +52,6 @@ public class EngineTests
     [Fact]
     public void AShownAdRewardsThroughLuaAndIsUsedUp()
     {
-        TestGame.Ensure();
         int before = Rewards();
         AdManager.Instance.ShowAd();
         Assert.Equal(before + 1, Rewards());
@@ -92,7 +96,6 @@ public class EngineTests
     [Fact]
     public void StagesLoadAndUnloadTheirScenes()
     {
-        TestGame.Ensure();
         Assert.True(Loaded("login"));
         Change("LobbyStage");
         Assert.True(Loaded("lobby") && !Loaded("login"));

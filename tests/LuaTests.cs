@@ -6,6 +6,11 @@ using Xunit;
 
 public class LuaTests
 {
+    public LuaTests()
+    {
+        TestGame.Ensure();
+    }
+
     public class Unit
     {
         public long atk = 3 << 16;

@@ -7,6 +7,11 @@ using Xunit;
 
 public class LuaWrapTests
 {
+    public LuaWrapTests()
+    {
+        TestGame.Ensure();
+    }
+
     public class EventPanel : PanelBase
     {
         public static string received;
