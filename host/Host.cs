@@ -28,7 +28,7 @@ public static class Host
 
     /// <summary>
     /// Signs the scripts with the run's key pair and gives the game its public half, then makes
-    /// the start-up object.
+    /// the start-up object and the QuickDel cover that the first scene holds beside it.
     /// </summary>
     public static GameObject Start(string scripts, RSACryptoServiceProvider rsa)
     {
@@ -37,6 +37,7 @@ public static class Host
         var startup = new GameObject("Startup");
         startup.AddComponent<GameClient>();
         startup.AddComponent<Startup>();
+        new GameObject("QuickDel").AddComponent<QuickDel>();
         return startup;
     }
 

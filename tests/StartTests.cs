@@ -19,6 +19,7 @@ public class StartTests
         int closed = log.IndexOf("Panel destroyed: LoginPanel");
         Assert.True(shown >= 0 && shown < language && language < client && client < closed, log);
         Assert.Contains("Scene loaded: login", log);
+        Assert.True(TestGame.CoverMade);
         Assert.Null(GameObject.Find("QuickDel"));
 
         bool exited = false;

@@ -13,14 +13,15 @@ static class TestGame
 {
     public static readonly RSACryptoServiceProvider Key = new RSACryptoServiceProvider(1024);
     public static readonly string StartLog;
+    public static bool CoverMade { get; private set; }
 
     static TestGame()
     {
         Application.persistentDataPath = Directory.CreateTempSubdirectory("game-tests").FullName;
-        new GameObject("QuickDel").AddComponent<QuickDel>();
         StartLog = Capture(() =>
         {
             Host.Start(Path.Combine(AppContext.BaseDirectory, "Lua"), Key);
+            CoverMade = GameObject.Find("QuickDel") != null;
             Simulation.Run(1f);
         });
     }
