@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Linq;
-using System.Text;
 using Firefly.Unity.Stage;
 using Firefly.Unity.UI;
 using UnityEngine;
@@ -36,10 +35,10 @@ public class EngineTests
     [Fact]
     public void SaveFilesKeepAnyText()
     {
+        // LoadFile's bytes reach Lua as a string, as in xLua.
+        object[] saved = TestGame.Lua("local saves = CS.SaveGameManager.Instance saves:SaveFile('slot1', '名字: héros ✓') return saves:Exists('slot1'), saves:LoadFile('slot1')");
+        Assert.Equal(new object[] { true, "名字: héros ✓" }, saved);
         SaveGameManager saves = SaveGameManager.Instance;
-        saves.SaveFile("slot1", "名字: héros ✓");
-        Assert.True(saves.Exists("slot1"));
-        Assert.Equal("名字: héros ✓", Encoding.UTF8.GetString(saves.LoadFile("slot1")));
         saves.DeleteFile("slot1");
         Assert.False(saves.Exists("slot1"));
     }

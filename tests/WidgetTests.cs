@@ -38,10 +38,12 @@ public class WidgetTests
         Transform cell = item.transform.GetChild(0);
         Text name = cell.Find("name").GetComponent<Text>(), num = cell.Find("num").GetComponent<Text>();
         Image qual = cell.Find("qual").GetComponent<Image>(), icon = cell.Find("icon").GetComponent<Image>(), back = cell.GetComponent<Image>();
-        int clicks = 0;
-        item.onClick.AddListener(() => clicks++);
+        // A Lua function becomes the listener's UnityAction.
+        TestGame.Ensure();
+        LuaManager.Instance.luaState.Global.Set("slot", item);
+        TestGame.Lua("clicks = 0 slot.onClick:AddListener(function() clicks = clicks + 1 end)");
         cell.GetComponent<Button>().onClick.Invoke();
-        Assert.Equal(1, clicks);
+        Assert.Equal(1L, TestGame.Lua("return clicks")[0]);
 
         item.SetItem("ui/Texture/Item_Icon_1/Item_Icon_Lv1", 2, "sword", 3);
         Assert.Equal(("sword", "3", "Item_Icon_KuangLv3", "Item_Icon_Lv3", "Item_Icon_Lv1"), (name.text, num.text, qual.sprite.name, back.sprite.name, icon.sprite.name));

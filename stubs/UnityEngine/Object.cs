@@ -333,6 +333,7 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
+        public Component GetComponent(string type) { return go.GetComponent(type); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren(typeof(T)).Cast<T>().ToArray(); }
     }

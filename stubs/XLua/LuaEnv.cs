@@ -100,13 +100,30 @@ namespace XLua
         // The function's results (an empty array for none), or a LuaException.
         public object[] Call(params object[] args)
         {
+            args = args ?? new object[] { null };
+            return luaEnv.translator.PCall(luaEnv.L, PushCall(args), args.Length);
+        }
+
+        // The first result as type (nil when there is none), or a LuaException: the delegate form.
+        internal object CallFirst(Type type, object[] args)
+        {
+            var l = luaEnv.L;
+            int top = PushCall(args);
+            if (l.PCall(args.Length, 1, 0) != LuaStatus.OK) ObjectTranslator.Fail(l, top);
+            object v = luaEnv.translator.GetObject(l.Handle, -1, type);
+            l.SetTop(top);
+            return v;
+        }
+
+        // Pushes the function and its arguments; the stack top below them.
+        int PushCall(object[] args)
+        {
             var l = luaEnv.L;
             int top = l.GetTop();
-            args = args ?? new object[] { null };
             l.CheckStack(args.Length + 1);
             ObjectTranslator.GetRef(l, luaReference);
             foreach (var a in args) luaEnv.translator.Push(l.Handle, a);
-            return luaEnv.translator.PCall(l, top, args.Length);
+            return top;
         }
     }
 

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -235,6 +236,7 @@ return wrap, objmeta, classmeta, function(t, k) return t[k] end, function(t, k, 
                 default: l.PushInteger(Convert.ToInt64(o)); return; // other integers, char, enums
             }
             if (o is LuaBase b) GetRef(l, b.luaReference);
+            else if (o is byte[] bytes) l.PushBuffer(bytes); // raw bytes as a Lua string
             else PushObject(l, o);
         }
 
@@ -296,14 +298,15 @@ return wrap, objmeta, classmeta, function(t, k) return t[k] end, function(t, k, 
                 case LuaType.Nil:
                     return type.IsValueType && under == null ? Activator.CreateInstance(type) : null;
                 case LuaType.Boolean: return l.ToBoolean(idx);
-                case LuaType.String: return ToStr(l, idx);
+                case LuaType.String: return type == typeof(byte[]) ? l.ToBuffer(idx, false) : ToStr(l, idx);
                 case LuaType.UserData: return FastGetCSObj(L, idx);
                 case LuaType.Table:
                     l.PushCopy(idx);
                     return new LuaTable(Ref(l), env);
                 case LuaType.Function:
                     l.PushCopy(idx);
-                    return new LuaFunction(Ref(l), env);
+                    var f = new LuaFunction(Ref(l), env);
+                    return type.IsSubclassOf(typeof(MulticastDelegate)) ? ToDelegate(f, type) : f;
                 case LuaType.Number:
                     object n = l.IsInteger(idx) ? l.ToInteger(idx) : (object)l.ToNumber(idx);
                     type = under ?? type;
@@ -311,6 +314,18 @@ return wrap, objmeta, classmeta, function(t, k) return t[k] end, function(t, k, 
                     return IsNumeric(type) ? Convert.ChangeType(n, type) : n;
             }
             return null;
+        }
+
+        // A delegate of the given type that calls f with its arguments and returns f's first result
+        // as its return type.
+        static Delegate ToDelegate(LuaFunction f, Type type)
+        {
+            MethodInfo invoke = type.GetMethod("Invoke");
+            var ps = Array.ConvertAll(invoke.GetParameters(), p => Expression.Parameter(p.ParameterType, p.Name));
+            Type ret = invoke.ReturnType == typeof(void) ? typeof(object) : invoke.ReturnType;
+            var args = Expression.NewArrayInit(typeof(object), Array.ConvertAll(ps, p => Expression.Convert(p, typeof(object))));
+            var call = Expression.Call(Expression.Constant(f), typeof(LuaFunction).GetMethod(nameof(LuaFunction.CallFirst), BindingFlags.NonPublic | BindingFlags.Instance), Expression.Constant(ret), args);
+            return Expression.Lambda(type, Expression.Convert(call, ret), ps).Compile();
         }
 
         public void Get<T>(IntPtr L, int idx, out T v) { v = (T)GetObject(L, idx, typeof(T)); }
@@ -329,9 +344,9 @@ return wrap, objmeta, classmeta, function(t, k) return t[k] end, function(t, k, 
                 case LuaType.Nil: return !type.IsValueType || under != null;
                 case LuaType.Boolean: return (under ?? type) == typeof(bool);
                 case LuaType.Number: return IsNumeric(under ?? type);
-                case LuaType.String: return type.IsAssignableFrom(typeof(string));
+                case LuaType.String: return type.IsAssignableFrom(typeof(string)) || type == typeof(byte[]);
                 case LuaType.Table: return type.IsAssignableFrom(typeof(LuaTable));
-                case LuaType.Function: return type.IsAssignableFrom(typeof(LuaFunction));
+                case LuaType.Function: return type.IsAssignableFrom(typeof(LuaFunction)) || type.IsSubclassOf(typeof(MulticastDelegate));
                 case LuaType.UserData: return type.IsInstanceOfType(FastGetCSObj(L, idx));
             }
             return false;
