@@ -197,6 +197,7 @@ namespace Battle
                     if (cb2.tag == tag && cb2.cb == cb)
                     {
                         list.RemoveAt(i);
+                        i--;
                     }
                 }
             }

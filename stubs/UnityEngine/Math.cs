@@ -47,6 +47,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+        public static int Min(int a, int b) { return Math.Min(a, b); }
 
         /// <summary>
         /// Gradient noise on a grid of unit cells, scaled to 0..1: 0.5 at every grid point.
