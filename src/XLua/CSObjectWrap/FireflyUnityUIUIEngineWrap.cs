@@ -15,20 +15,6 @@ namespace XLua.CSObjectWrap
     /// </summary>
     public class FireflyUnityUIUIEngineWrap
     {
-		static LuaCSFunction cachedFunction1;
-		static LuaCSFunction cachedFunction2;
-		static LuaCSFunction cachedFunction3;
-		static LuaCSFunction cachedFunction4;
-		static LuaCSFunction cachedFunction5;
-		static LuaCSFunction cachedFunction6;
-		static LuaCSFunction cachedFunction7;
-		static LuaCSFunction cachedFunction8;
-		static LuaCSFunction cachedFunction9;
-		static LuaCSFunction cachedFunction10;
-		static LuaCSFunction cachedFunction11;
-		static LuaCSFunction cachedFunction12;
-		static LuaCSFunction cachedFunction13;
-
         public static void __Register(RealStatePtr L)
         {
 			ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);

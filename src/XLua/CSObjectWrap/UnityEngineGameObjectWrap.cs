@@ -7,19 +7,15 @@ namespace XLua.CSObjectWrap
 
     public class UnityEngineGameObjectWrap 
     {
-        public UnityEngineGameObjectWrap()
-        {
-        }
-
         public static void __Register(IntPtr L)
         {
             ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
             Type t = typeof(UnityEngine.GameObject);
-            // The counts passed here must match the registrations that follow: 0x13 (19) methods
+            // The counts passed here must match the registrations that follow: 19 methods
             // registered at -3, 8 getters at -2 and 3 setters at -1. Adding or removing a
             // RegisterFunc below without changing these counts breaks the table sizing for the
             // object's metatable.
-            Utils.BeginObjectRegister(t, L, translator, 0, 0x13, 8, 3, -1);
+            Utils.BeginObjectRegister(t, L, translator, 0, 19, 8, 3, -1);
             Utils.RegisterFunc(L, -3, "GetComponent", _m_GetComponent);
             Utils.RegisterFunc(L, -3, "GetComponentInChildren", _m_GetComponentInChildren);
             Utils.RegisterFunc(L, -3, "GetComponentInParent", _m_GetComponentInParent);
@@ -75,8 +71,8 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                int num2 = LuaDLL.lua_gettop(L);
-                if (num2 == 2)
+                int paramCount = LuaDLL.lua_gettop(L);
+                if (paramCount == 2)
                 {
                     // With exactly two stack slots, slot 1 is the class table itself when called
                     // as GameObject(name), so the first real argument is slot 2. A nil name is
@@ -84,8 +80,8 @@ namespace XLua.CSObjectWrap
                     if (LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING))
                     {
                         string name = LuaDLL.lua_tostring(L, 2);
-                        UnityEngine.GameObject o = new UnityEngine.GameObject(name);
-                        translator.Push(L, o);
+                        UnityEngine.GameObject gameObject = new UnityEngine.GameObject(name);
+                        translator.Push(L, gameObject);
                         return 1;
                     }
                 }
@@ -93,16 +89,16 @@ namespace XLua.CSObjectWrap
                 {
                     // A single stack slot means no arguments besides the class table, so the
                     // parameterless constructor is used.
-                    if (num2 == 1)
+                    if (paramCount == 1)
                     {
-                        UnityEngine.GameObject obj3 = new UnityEngine.GameObject();
-                        translator.Push(L, obj3);
+                        UnityEngine.GameObject gameObject = new UnityEngine.GameObject();
+                        translator.Push(L, gameObject);
                         return 1;
                     }
                     // This branch is reached only for three or more slots, since two slots is
                     // handled above. Slot 3 onward is read as a params array of Type, each added
                     // as a component to the new object.
-                    if (num2 >= 2)
+                    if (paramCount >= 2)
                     {
                         if (LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING))
                         {
@@ -113,8 +109,8 @@ namespace XLua.CSObjectWrap
                             {
                                 string name = LuaDLL.lua_tostring(L, 2);
                                 Type[] types = translator.GetParams<Type>(L, 3);
-                                UnityEngine.GameObject obj4 = new UnityEngine.GameObject(name, types);
-                                translator.Push(L, obj4);
+                                UnityEngine.GameObject gameObject = new UnityEngine.GameObject(name, types);
+                                translator.Push(L, gameObject);
                                 return 1;
                             }
                         }
@@ -159,26 +155,26 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
-                int num2 = LuaDLL.lua_gettop(L);
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                int paramCount = LuaDLL.lua_gettop(L);
                 // The Type overload is tried first. Only when slot 2 is not assignable to Type
                 // does the string overload below get a chance, so a Type object is never looked up
                 // by name.
-                if ((num2 == 2) && translator.Assignable<Type>(L, 2))
+                if ((paramCount == 2) && translator.Assignable<Type>(L, 2))
                 {
                     Type type = (Type)translator.GetObject(L, 2, typeof(Type));
-                    UnityEngine.Component component = obj2.GetComponent(type);
+                    UnityEngine.Component component = target.GetComponent(type);
                     translator.Push(L, component);
                     return 1;
                 }
-                if (num2 == 2)
+                if (paramCount == 2)
                 {
                     // A nil slot 2 passes this test and reaches GetComponent with a null string.
                     if (LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING))
                     {
-                        string str = LuaDLL.lua_tostring(L, 2);
-                        UnityEngine.Component component2 = obj2.GetComponent(str);
-                        translator.Push(L, component2);
+                        string typeName = LuaDLL.lua_tostring(L, 2);
+                        UnityEngine.Component component = target.GetComponent(typeName);
+                        translator.Push(L, component);
                         return 1;
                     }
                 }
@@ -196,24 +192,24 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
-                int num2 = LuaDLL.lua_gettop(L);
-                if ((num2 == 2) && translator.Assignable<Type>(L, 2))
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                int paramCount = LuaDLL.lua_gettop(L);
+                if ((paramCount == 2) && translator.Assignable<Type>(L, 2))
                 {
                     Type type = (Type)translator.GetObject(L, 2, typeof(Type));
-                    UnityEngine.Component component = obj2.GetComponentInChildren(type);
+                    UnityEngine.Component component = target.GetComponentInChildren(type);
                     translator.Push(L, component);
                     return 1;
                 }
                 // The boolean must be a real Lua boolean; nil or a number in slot 3 matches no
                 // branch and ends in the argument error below. The flag is Unity's includeInactive
                 // switch.
-                if ((num2 == 3) && (translator.Assignable<Type>(L, 2) && (LuaDLL.lua_type(L, 3) == LuaTypes.LUA_TBOOLEAN)))
+                if ((paramCount == 3) && (translator.Assignable<Type>(L, 2) && (LuaDLL.lua_type(L, 3) == LuaTypes.LUA_TBOOLEAN)))
                 {
-                    Type type2 = (Type)translator.GetObject(L, 2, typeof(Type));
-                    bool flag = LuaDLL.lua_toboolean(L, 3);
-                    UnityEngine.Component component2 = obj2.GetComponentInChildren(type2, flag);
-                    translator.Push(L, component2);
+                    Type type = (Type)translator.GetObject(L, 2, typeof(Type));
+                    bool includeInactive = LuaDLL.lua_toboolean(L, 3);
+                    UnityEngine.Component component = target.GetComponentInChildren(type, includeInactive);
+                    translator.Push(L, component);
                     return 1;
                 }
             }
@@ -230,12 +226,12 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
                 // Unlike its siblings this function does not check the argument count or type;
                 // extra arguments are ignored and a value that is not a Type fails inside
                 // GetObject or the cast and becomes a script error.
                 Type type = (Type)translator.GetObject(L, 2, typeof(Type));
-                UnityEngine.Component component = obj2.GetComponentInParent(type);
+                UnityEngine.Component component = target.GetComponentInParent(type);
                 translator.Push(L, component);
                 return 1;
             }
@@ -251,22 +247,22 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
-                int num2 = LuaDLL.lua_gettop(L);
-                if ((num2 == 2) && translator.Assignable<Type>(L, 2))
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                int paramCount = LuaDLL.lua_gettop(L);
+                if ((paramCount == 2) && translator.Assignable<Type>(L, 2))
                 {
                     Type type = (Type)translator.GetObject(L, 2, typeof(Type));
-                    UnityEngine.Component[] components = obj2.GetComponents(type);
+                    UnityEngine.Component[] components = target.GetComponents(type);
                     translator.Push(L, components);
                     return 1;
                 }
                 // The list overload fills a caller-supplied List<Component> and pushes nothing, so
                 // it returns 0 results to Lua. The script must read the list it passed in.
-                if ((num2 == 3) && (translator.Assignable<Type>(L, 2) && translator.Assignable<List<UnityEngine.Component>>(L, 3)))
+                if ((paramCount == 3) && (translator.Assignable<Type>(L, 2) && translator.Assignable<List<UnityEngine.Component>>(L, 3)))
                 {
-                    Type type2 = (Type)translator.GetObject(L, 2, typeof(Type));
+                    Type type = (Type)translator.GetObject(L, 2, typeof(Type));
                     List<UnityEngine.Component> results = (List<UnityEngine.Component>)translator.GetObject(L, 3, typeof(List<UnityEngine.Component>));
-                    obj2.GetComponents(type2, results);
+                    target.GetComponents(type, results);
                     return 0;
                 }
             }
@@ -283,21 +279,21 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
-                int num2 = LuaDLL.lua_gettop(L);
-                if ((num2 == 2) && translator.Assignable<Type>(L, 2))
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                int paramCount = LuaDLL.lua_gettop(L);
+                if ((paramCount == 2) && translator.Assignable<Type>(L, 2))
                 {
                     Type type = (Type)translator.GetObject(L, 2, typeof(Type));
-                    UnityEngine.Component[] components = obj2.GetComponentsInChildren(type);
+                    UnityEngine.Component[] components = target.GetComponentsInChildren(type);
                     translator.Push(L, components);
                     return 1;
                 }
-                if ((num2 == 3) && (translator.Assignable<Type>(L, 2) && (LuaDLL.lua_type(L, 3) == LuaTypes.LUA_TBOOLEAN)))
+                if ((paramCount == 3) && (translator.Assignable<Type>(L, 2) && (LuaDLL.lua_type(L, 3) == LuaTypes.LUA_TBOOLEAN)))
                 {
-                    Type type2 = (Type)translator.GetObject(L, 2, typeof(Type));
-                    bool flag = LuaDLL.lua_toboolean(L, 3);
-                    UnityEngine.Component[] componentArray2 = obj2.GetComponentsInChildren(type2, flag);
-                    translator.Push(L, componentArray2);
+                    Type type = (Type)translator.GetObject(L, 2, typeof(Type));
+                    bool includeInactive = LuaDLL.lua_toboolean(L, 3);
+                    UnityEngine.Component[] components = target.GetComponentsInChildren(type, includeInactive);
+                    translator.Push(L, components);
                     return 1;
                 }
             }
@@ -314,21 +310,21 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
-                int num2 = LuaDLL.lua_gettop(L);
-                if ((num2 == 2) && translator.Assignable<Type>(L, 2))
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                int paramCount = LuaDLL.lua_gettop(L);
+                if ((paramCount == 2) && translator.Assignable<Type>(L, 2))
                 {
                     Type type = (Type)translator.GetObject(L, 2, typeof(Type));
-                    UnityEngine.Component[] components = obj2.GetComponentsInParent(type);
+                    UnityEngine.Component[] components = target.GetComponentsInParent(type);
                     translator.Push(L, components);
                     return 1;
                 }
-                if ((num2 == 3) && (translator.Assignable<Type>(L, 2) && (LuaDLL.lua_type(L, 3) == LuaTypes.LUA_TBOOLEAN)))
+                if ((paramCount == 3) && (translator.Assignable<Type>(L, 2) && (LuaDLL.lua_type(L, 3) == LuaTypes.LUA_TBOOLEAN)))
                 {
-                    Type type2 = (Type)translator.GetObject(L, 2, typeof(Type));
-                    bool flag = LuaDLL.lua_toboolean(L, 3);
-                    UnityEngine.Component[] componentArray2 = obj2.GetComponentsInParent(type2, flag);
-                    translator.Push(L, componentArray2);
+                    Type type = (Type)translator.GetObject(L, 2, typeof(Type));
+                    bool includeInactive = LuaDLL.lua_toboolean(L, 3);
+                    UnityEngine.Component[] components = target.GetComponentsInParent(type, includeInactive);
+                    translator.Push(L, components);
                     return 1;
                 }
             }
@@ -345,12 +341,12 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
                 // lua_toboolean follows Lua truthiness: nil or false deactivates, and any other
                 // value, including 0 or an empty string, activates. A missing argument reads as
                 // nil and therefore deactivates.
                 bool value = LuaDLL.lua_toboolean(L, 2);
-                obj2.SetActive(value);
+                target.SetActive(value);
                 return 0;
             }
             catch (Exception exception)
@@ -365,11 +361,11 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
                 // lua_tostring also converts a number argument to its string form, so a numeric
                 // tag is compared as text.
-                string str = LuaDLL.lua_tostring(L, 2);
-                bool b = obj2.CompareTag(str);
+                string tag = LuaDLL.lua_tostring(L, 2);
+                bool b = target.CompareTag(tag);
                 LuaDLL.lua_pushboolean(L, b);
                 return 1;
             }
@@ -403,8 +399,8 @@ namespace XLua.CSObjectWrap
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
                 string tag = LuaDLL.lua_tostring(L, 1);
-                UnityEngine.GameObject obj2 = UnityEngine.GameObject.FindWithTag(tag);
-                translator.Push(L, obj2);
+                UnityEngine.GameObject gameObject = UnityEngine.GameObject.FindWithTag(tag);
+                translator.Push(L, gameObject);
                 return 1;
             }
             catch (Exception exception)
@@ -436,18 +432,18 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
-                int num2 = LuaDLL.lua_gettop(L);
-                if (num2 == 2)
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                int paramCount = LuaDLL.lua_gettop(L);
+                if (paramCount == 2)
                 {
                     if (LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING))
                     {
                         string methodName = LuaDLL.lua_tostring(L, 2);
-                        obj2.SendMessageUpwards(methodName);
+                        target.SendMessageUpwards(methodName);
                         return 0;
                     }
                 }
-                else if (num2 == 3)
+                else if (paramCount == 3)
                 {
                     // The object overload is tested before the SendMessageOptions overload.
                     // Because almost any value is assignable to object, a SendMessageOptions value
@@ -457,7 +453,7 @@ namespace XLua.CSObjectWrap
                     {
                         string methodName = LuaDLL.lua_tostring(L, 2);
                         object arg = translator.GetObject(L, 3, typeof(object));
-                        obj2.SendMessageUpwards(methodName, arg);
+                        target.SendMessageUpwards(methodName, arg);
                         return 0;
                     }
                     if ((LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING)) && translator.Assignable<UnityEngine.SendMessageOptions>(L, 3))
@@ -465,19 +461,19 @@ namespace XLua.CSObjectWrap
                         string methodName = LuaDLL.lua_tostring(L, 2);
                         UnityEngine.SendMessageOptions options;
                         translator.Get<UnityEngine.SendMessageOptions>(L, 3, out options);
-                        obj2.SendMessageUpwards(methodName, options);
+                        target.SendMessageUpwards(methodName, options);
                         return 0;
                     }
                 }
-                else if (num2 == 4)
+                else if (paramCount == 4)
                 {
                     if ((LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING)) && (translator.Assignable<object>(L, 3) && translator.Assignable<UnityEngine.SendMessageOptions>(L, 4)))
                     {
                         string methodName = LuaDLL.lua_tostring(L, 2);
                         object arg = translator.GetObject(L, 3, typeof(object));
-                        UnityEngine.SendMessageOptions options2;
-                        translator.Get<UnityEngine.SendMessageOptions>(L, 4, out options2);
-                        obj2.SendMessageUpwards(methodName, arg, options2);
+                        UnityEngine.SendMessageOptions options;
+                        translator.Get<UnityEngine.SendMessageOptions>(L, 4, out options);
+                        target.SendMessageUpwards(methodName, arg, options);
                         return 0;
                     }
                 }
@@ -495,18 +491,18 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
-                int num2 = LuaDLL.lua_gettop(L);
-                if (num2 == 2)
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                int paramCount = LuaDLL.lua_gettop(L);
+                if (paramCount == 2)
                 {
                     if (LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING))
                     {
                         string methodName = LuaDLL.lua_tostring(L, 2);
-                        obj2.SendMessage(methodName);
+                        target.SendMessage(methodName);
                         return 0;
                     }
                 }
-                else if (num2 == 3)
+                else if (paramCount == 3)
                 {
                     // Same order as in SendMessageUpwards: the object overload is checked first,
                     // so the options-only branch below is reached only when slot 3 is not
@@ -515,7 +511,7 @@ namespace XLua.CSObjectWrap
                     {
                         string methodName = LuaDLL.lua_tostring(L, 2);
                         object arg = translator.GetObject(L, 3, typeof(object));
-                        obj2.SendMessage(methodName, arg);
+                        target.SendMessage(methodName, arg);
                         return 0;
                     }
                     if ((LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING)) && translator.Assignable<UnityEngine.SendMessageOptions>(L, 3))
@@ -523,19 +519,19 @@ namespace XLua.CSObjectWrap
                         string methodName = LuaDLL.lua_tostring(L, 2);
                         UnityEngine.SendMessageOptions options;
                         translator.Get<UnityEngine.SendMessageOptions>(L, 3, out options);
-                        obj2.SendMessage(methodName, options);
+                        target.SendMessage(methodName, options);
                         return 0;
                     }
                 }
-                else if (num2 == 4)
+                else if (paramCount == 4)
                 {
                     if ((LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING)) && (translator.Assignable<object>(L, 3) && translator.Assignable<UnityEngine.SendMessageOptions>(L, 4)))
                     {
                         string methodName = LuaDLL.lua_tostring(L, 2);
                         object arg = translator.GetObject(L, 3, typeof(object));
-                        UnityEngine.SendMessageOptions options2;
-                        translator.Get<UnityEngine.SendMessageOptions>(L, 4, out options2);
-                        obj2.SendMessage(methodName, arg, options2);
+                        UnityEngine.SendMessageOptions options;
+                        translator.Get<UnityEngine.SendMessageOptions>(L, 4, out options);
+                        target.SendMessage(methodName, arg, options);
                         return 0;
                     }
                 }
@@ -553,18 +549,18 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
-                int num2 = LuaDLL.lua_gettop(L);
-                if (num2 == 2)
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                int paramCount = LuaDLL.lua_gettop(L);
+                if (paramCount == 2)
                 {
                     if (LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING))
                     {
                         string methodName = LuaDLL.lua_tostring(L, 2);
-                        obj2.BroadcastMessage(methodName);
+                        target.BroadcastMessage(methodName);
                         return 0;
                     }
                 }
-                else if (num2 == 3)
+                else if (paramCount == 3)
                 {
                     // Same overload order as SendMessage: the object parameter branch wins over
                     // the options-only branch when both would accept slot 3.
@@ -572,7 +568,7 @@ namespace XLua.CSObjectWrap
                     {
                         string methodName = LuaDLL.lua_tostring(L, 2);
                         object parameter = translator.GetObject(L, 3, typeof(object));
-                        obj2.BroadcastMessage(methodName, parameter);
+                        target.BroadcastMessage(methodName, parameter);
                         return 0;
                     }
                     if ((LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING)) && translator.Assignable<UnityEngine.SendMessageOptions>(L, 3))
@@ -580,19 +576,19 @@ namespace XLua.CSObjectWrap
                         string methodName = LuaDLL.lua_tostring(L, 2);
                         UnityEngine.SendMessageOptions options;
                         translator.Get<UnityEngine.SendMessageOptions>(L, 3, out options);
-                        obj2.BroadcastMessage(methodName, options);
+                        target.BroadcastMessage(methodName, options);
                         return 0;
                     }
                 }
-                else if (num2 == 4)
+                else if (paramCount == 4)
                 {
                     if ((LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING)) && (translator.Assignable<object>(L, 3) && translator.Assignable<UnityEngine.SendMessageOptions>(L, 4)))
                     {
                         string methodName = LuaDLL.lua_tostring(L, 2);
                         object parameter = translator.GetObject(L, 3, typeof(object));
-                        UnityEngine.SendMessageOptions options2;
-                        translator.Get<UnityEngine.SendMessageOptions>(L, 4, out options2);
-                        obj2.BroadcastMessage(methodName, parameter, options2);
+                        UnityEngine.SendMessageOptions options;
+                        translator.Get<UnityEngine.SendMessageOptions>(L, 4, out options);
+                        target.BroadcastMessage(methodName, parameter, options);
                         return 0;
                     }
                 }
@@ -610,11 +606,11 @@ namespace XLua.CSObjectWrap
             try
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
-                UnityEngine.GameObject obj2 = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
+                UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
                 // No count or type check is made: a value that is not a Type fails in conversion
                 // and becomes a script error. The new component is returned to the script.
                 Type type = (Type)translator.GetObject(L, 2, typeof(Type));
-                UnityEngine.Component component = obj2.AddComponent(type);
+                UnityEngine.Component component = target.AddComponent(type);
                 translator.Push(L, component);
                 return 1;
             }
@@ -631,8 +627,8 @@ namespace XLua.CSObjectWrap
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
                 string name = LuaDLL.lua_tostring(L, 1);
-                UnityEngine.GameObject obj2 = UnityEngine.GameObject.Find(name);
-                translator.Push(L, obj2);
+                UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find(name);
+                translator.Push(L, gameObject);
                 return 1;
             }
             catch (Exception exception)
@@ -669,12 +665,12 @@ namespace XLua.CSObjectWrap
             {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
                 UnityEngine.GameObject target = (UnityEngine.GameObject)translator.FastGetCSObj(L, 1);
-                int num3 = LuaDLL.lua_gettop(L);
+                int paramCount = LuaDLL.lua_gettop(L);
                 // Numeric layer overloads are tried before the layer-name overloads. A number in
                 // slot 2 picks the int form of UnityUtil.SetLayer, and a string or nil picks the
                 // form that takes a layer name. For example SetLayer(go, 5, "UI") uses the int
                 // form, and SetLayer(go, "Default", "UI") uses the string form.
-                if ((num3 == 3) && (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TNUMBER))
+                if ((paramCount == 3) && (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TNUMBER))
                 {
                     if (LuaDLL.lua_isnil(L, 3) || (LuaDLL.lua_type(L, 3) == LuaTypes.LUA_TSTRING))
                     {
@@ -687,7 +683,7 @@ namespace XLua.CSObjectWrap
                 else
                 {
                     // With only two slots the second layer name is passed as null.
-                    if ((num3 == 2) && (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TNUMBER))
+                    if ((paramCount == 2) && (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TNUMBER))
                     {
                         int layer = LuaDLL.xlua_tointeger(L, 2);
                         Firefly.Unity.Utility.UnityUtil.SetLayer(target, layer, null);
@@ -695,7 +691,7 @@ namespace XLua.CSObjectWrap
                     }
                     // Reached when slot 2 is not a number with three slots in total. Both slots
                     // must be strings or nil, or the call falls through to the argument error.
-                    if (num3 == 3)
+                    if (paramCount == 3)
                     {
                         if ((LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING)) && (LuaDLL.lua_isnil(L, 3) || (LuaDLL.lua_type(L, 3) == LuaTypes.LUA_TSTRING)))
                         {
@@ -705,7 +701,7 @@ namespace XLua.CSObjectWrap
                             return 0;
                         }
                     }
-                    else if (num3 == 2)
+                    else if (paramCount == 2)
                     {
                         if (LuaDLL.lua_isnil(L, 2) || (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TSTRING))
                         {
@@ -765,13 +761,13 @@ namespace XLua.CSObjectWrap
                 // One slot means only the target; the two-slot form requires a real Lua boolean,
                 // so SetVisible-style truthiness does not apply here and a number or nil in slot 2
                 // ends in the argument error.
-                int num = LuaDLL.lua_gettop(L);
-                if (num == 1)
+                int paramCount = LuaDLL.lua_gettop(L);
+                if (paramCount == 1)
                 {
                     Firefly.Unity.Utility.UnityUtil.ShowGameObject(target);
                     return 0;
                 }
-                if ((num == 2) && (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TBOOLEAN))
+                if ((paramCount == 2) && (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TBOOLEAN))
                 {
                     bool includeChild = LuaDLL.lua_toboolean(L, 2);
                     Firefly.Unity.Utility.UnityUtil.ShowGameObject(target, includeChild);
