@@ -111,9 +111,9 @@ namespace XLua.CSObjectWrap
 		    try {
                 ObjectTranslator translator = ObjectTranslatorPool.Instance.Find(L);
 			    Firefly.Unity.UI.UIEngine gen_to_be_invoked = (Firefly.Unity.UI.UIEngine)translator.FastGetCSObj(L, 1);
-                Firefly.Unity.UI.PanelBase gen_param_panelBae = (Firefly.Unity.UI.PanelBase)translator.GetObject(L, 2, typeof(Firefly.Unity.UI.PanelBase));
+                Firefly.Unity.UI.PanelBase gen_param_panelBase = (Firefly.Unity.UI.PanelBase)translator.GetObject(L, 2, typeof(Firefly.Unity.UI.PanelBase));
                 
-                gen_to_be_invoked.RemoveTopList( gen_param_panelBae );
+                gen_to_be_invoked.RemoveTopList( gen_param_panelBase );
                 
                 
                 
@@ -148,9 +148,9 @@ namespace XLua.CSObjectWrap
 			    Firefly.Unity.UI.UIEngine gen_to_be_invoked = (Firefly.Unity.UI.UIEngine)translator.FastGetCSObj(L, 1);
                 // lua_tostring accepts a number and converts it to text. Other non-string values
                 // give null.
-                string gen_param_panleName = LuaAPI.lua_tostring(L, 2);
+                string gen_param_panelName = LuaAPI.lua_tostring(L, 2);
                 
-                    UnityEngine.GameObject gen_ret = gen_to_be_invoked.NewLuaPanel( gen_param_panleName );
+                    UnityEngine.GameObject gen_ret = gen_to_be_invoked.NewLuaPanel( gen_param_panelName );
                     translator.Push(L, gen_ret);
                     
                 

@@ -71,10 +71,10 @@ namespace XLua.CSObjectWrap
                 UnityEngine.Object gen_param_obj = (UnityEngine.Object)translator.GetObject(L, 1, typeof(UnityEngine.Object));
                 // lua_tonumber gives 0 for a missing or non-numeric argument. The double it
                 // returns is narrowed to float.
-                float gen_param_timeNow = (float)LuaAPI.lua_tonumber(L, 2);
+                float gen_param_delay = (float)LuaAPI.lua_tonumber(L, 2);
                 
                 
-                Firefly.Unity.Utility.UnityUtil.ObjectDestroy( gen_param_obj, gen_param_timeNow );
+                Firefly.Unity.Utility.UnityUtil.ObjectDestroy( gen_param_obj, gen_param_delay );
                 
                 
                 

@@ -769,8 +769,8 @@ namespace XLua.CSObjectWrap
                 }
                 if ((paramCount == 2) && (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TBOOLEAN))
                 {
-                    bool includeChild = LuaDLL.lua_toboolean(L, 2);
-                    Firefly.Unity.Utility.UnityUtil.ShowGameObject(target, includeChild);
+                    bool show = LuaDLL.lua_toboolean(L, 2);
+                    Firefly.Unity.Utility.UnityUtil.ShowGameObject(target, show);
                     return 0;
                 }
             }

@@ -32,11 +32,11 @@ namespace Firefly.Unity.UI
         }
 
         /// <summary>
-        /// Makes the panel from prefab ui/panleName for Lua, which drives it.
+        /// Makes the panel from prefab ui/panelName for Lua, which drives it.
         /// </summary>
-        public GameObject NewLuaPanel(string panleName)
+        public GameObject NewLuaPanel(string panelName)
         {
-            return Open("ui/" + panleName);
+            return Open("ui/" + panelName);
         }
 
         private GameObject Open(string path)
@@ -85,9 +85,9 @@ namespace Firefly.Unity.UI
             panelBase.transform.SetAsLastSibling();
         }
 
-        public void RemoveTopList(PanelBase panelBae)
+        public void RemoveTopList(PanelBase panelBase)
         {
-            topList.Remove(panelBae);
+            topList.Remove(panelBase);
         }
 
         /// <summary>

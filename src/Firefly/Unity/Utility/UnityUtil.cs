@@ -12,9 +12,9 @@ namespace Firefly.Unity.Utility
         public static int TerrainLayerMask = 1 << 9;
         public static int SceneObjectLayerMask = 1 << 0;
 
-        public static void ObjectDestroy(Object obj, float timeNow)
+        public static void ObjectDestroy(Object obj, float delay)
         {
-            Object.Destroy(obj, timeNow);
+            Object.Destroy(obj, delay);
         }
 
         /// <summary>
