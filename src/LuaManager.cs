@@ -20,12 +20,10 @@ public class LuaManager : Singleton<LuaManager>
     public void Init()
     {
         luaState = new LuaEnv();
-        string publickey = PUBLIC_KEY;
-        LuaEnv.CustomLoader loader = LoadFile;
         // Every require goes through LoadFile wrapped by SignatureLoader with this key, so script
         // files must be signed and encrypted to match.
-        SignatureLoader sigLoder = new SignatureLoader(publickey, loader);
-        luaState.AddLoader(sigLoder);
+        SignatureLoader sigLoader = new SignatureLoader(PUBLIC_KEY, LoadFile);
+        luaState.AddLoader(sigLoader);
 
         //加载本地配置(例如language)
         string[] conf_path_list = new string[] { AssetPath.LuaPathEx + "/language/zh_CN" };
@@ -34,8 +32,8 @@ public class LuaManager : Singleton<LuaManager>
         // loaded. GetFiles throws if the directory is missing.
         foreach (string path in conf_path_list)
         {
-            DirectoryInfo direction = new DirectoryInfo(path);
-            FileInfo[] files = direction.GetFiles();
+            DirectoryInfo directory = new DirectoryInfo(path);
+            FileInfo[] files = directory.GetFiles();
             foreach (FileInfo file in files)
             {
                 if (file.Name.EndsWith(".lua"))
@@ -63,7 +61,7 @@ public class LuaManager : Singleton<LuaManager>
         filepath = AssetPath.LuaPathEx + filepath + ".lua";
         if (File.Exists(filepath))
         {
-            return AvoEx.AesEncryptor.Decrypt(File.ReadAllBytes(filepath)); ;
+            return AvoEx.AesEncryptor.Decrypt(File.ReadAllBytes(filepath));
         }
         return null;
     }
@@ -71,19 +69,19 @@ public class LuaManager : Singleton<LuaManager>
     /// <summary>
     /// Only found functions are stored, so a name that Lua defines later is found then.
     /// </summary>
-    private Dictionary<string, LuaFunction> dicLuafunctionDic = new Dictionary<string, LuaFunction>();
+    private Dictionary<string, LuaFunction> luaFunctionDic = new Dictionary<string, LuaFunction>();
 
     /// <summary>
-    /// fileName is a dotted path such as "a.b.f", resolved from the global table.
+    /// functionName is a dotted path such as "a.b.f", resolved from the global table.
     /// </summary>
-    public LuaFunction GetLuaFunction(string fileName)
+    public LuaFunction GetLuaFunction(string functionName)
     {
         LuaFunction luaFunc = null;
-        if (!dicLuafunctionDic.TryGetValue(fileName, out luaFunc))
+        if (!luaFunctionDic.TryGetValue(functionName, out luaFunc))
         {
-            luaFunc = luaState.GetFunction(fileName);
+            luaFunc = luaState.GetFunction(functionName);
             if (luaFunc != null)
-                dicLuafunctionDic[fileName] = luaFunc;
+                luaFunctionDic[functionName] = luaFunc;
         }
 
         return luaFunc;
@@ -92,58 +90,58 @@ public class LuaManager : Singleton<LuaManager>
     /// <summary>
     /// 无参数
     /// </summary>
-    /// <param name="fileName"></param>
-    public void DoLuaFunction(string fileName)
+    /// <param name="functionName"></param>
+    public void DoLuaFunction(string functionName)
     {
-        LuaFunction luaFunc = GetLuaFunction(fileName);
+        LuaFunction luaFunc = GetLuaFunction(functionName);
         if (luaFunc == null)
         {
-            Debug.LogError(string.Format("lua function {0} can not be found", fileName));
+            Debug.LogError(string.Format("lua function {0} can not be found", functionName));
             return;
         }
         luaFunc.Call();
     }
 
-    public void DoLuaFunction<T1>(string fileName, T1 arg1)
+    public void DoLuaFunction<T1>(string functionName, T1 arg1)
     {
-        LuaFunction luaFunc = GetLuaFunction(fileName);
+        LuaFunction luaFunc = GetLuaFunction(functionName);
         if (luaFunc == null)
         {
-            Debug.LogError(string.Format("lua function {0} can not be found", fileName));
+            Debug.LogError(string.Format("lua function {0} can not be found", functionName));
             return;
         }
         luaFunc.Call(arg1);
     }
 
 
-    public void DoLuaFunction<T1, T2>(string fileName, T1 arg1, T2 arg2)
+    public void DoLuaFunction<T1, T2>(string functionName, T1 arg1, T2 arg2)
     {
-        LuaFunction luaFunc = GetLuaFunction(fileName);
+        LuaFunction luaFunc = GetLuaFunction(functionName);
         if (luaFunc == null)
         {
-            Debug.LogError(string.Format("lua function {0} can not be found", fileName));
+            Debug.LogError(string.Format("lua function {0} can not be found", functionName));
             return;
         }
         luaFunc.Call(arg1, arg2);
     }
 
-    public void DoLuaFunction<T1, T2, T3>(string fileName, T1 arg1, T2 arg2, T3 arg3)
+    public void DoLuaFunction<T1, T2, T3>(string functionName, T1 arg1, T2 arg2, T3 arg3)
     {
-        LuaFunction luaFunc = GetLuaFunction(fileName);
+        LuaFunction luaFunc = GetLuaFunction(functionName);
         if (luaFunc == null)
         {
-            Debug.LogError(string.Format("lua function {0} can not be found", fileName));
+            Debug.LogError(string.Format("lua function {0} can not be found", functionName));
             return;
         }
         luaFunc.Call(arg1, arg2, arg3);
     }
 
-    public void DoLuaFunction<T1, T2, T3, T4>(string fileName, T1 arg1, T2 arg2, T3 arg3, T4 arg4)
+    public void DoLuaFunction<T1, T2, T3, T4>(string functionName, T1 arg1, T2 arg2, T3 arg3, T4 arg4)
     {
-        LuaFunction luaFunc = GetLuaFunction(fileName);
+        LuaFunction luaFunc = GetLuaFunction(functionName);
         if (luaFunc == null)
         {
-            Debug.LogError(string.Format("lua function {0} can not be found", fileName));
+            Debug.LogError(string.Format("lua function {0} can not be found", functionName));
             return;
         }
         luaFunc.Call(arg1, arg2, arg3, arg4);
@@ -153,23 +151,23 @@ public class LuaManager : Singleton<LuaManager>
     /// <summary>
     /// Returns what the Lua function returns, or null when it cannot be found.
     /// </summary>
-    public object[] CallLuaFunction<T1, T2, T3>(string fileName, T1 arg1, T2 arg2, T3 arg3)
+    public object[] CallLuaFunction<T1, T2, T3>(string functionName, T1 arg1, T2 arg2, T3 arg3)
     {
-        LuaFunction luaFunc = GetLuaFunction(fileName);
+        LuaFunction luaFunc = GetLuaFunction(functionName);
         if (luaFunc == null)
         {
-            Debug.LogError(string.Format("lua function {0} can not be found", fileName));
+            Debug.LogError(string.Format("lua function {0} can not be found", functionName));
             return null;
         }
         return luaFunc.Call(arg1, arg2, arg3);
     }
 
-    public object[] CallLuaFunction<T1, T2, T3, T4>(string fileName, T1 arg1, T2 arg2, T3 arg3, T4 arg4)
+    public object[] CallLuaFunction<T1, T2, T3, T4>(string functionName, T1 arg1, T2 arg2, T3 arg3, T4 arg4)
     {
-        LuaFunction luaFunc = GetLuaFunction(fileName);
+        LuaFunction luaFunc = GetLuaFunction(functionName);
         if (luaFunc == null)
         {
-            Debug.LogError(string.Format("lua function {0} can not be found", fileName));
+            Debug.LogError(string.Format("lua function {0} can not be found", functionName));
             return null;
         }
         return luaFunc.Call(arg1, arg2, arg3, arg4);
@@ -206,7 +204,6 @@ public class LuaManager : Singleton<LuaManager>
 
         // env is passed as self. Only the first return value is used, as a string, so an
         // expression that yields nil fails here.
-        var re = temp.Call(env)[0].ToString();
-        return re;
+        return temp.Call(env)[0].ToString();
     }
 }

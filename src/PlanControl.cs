@@ -29,12 +29,12 @@ public class PlanControl : MonoBehaviour
                 // Noise is roughly 0..1 and is multiplied by PlanObjects.Count to pick a prefab (1 or more
                 // takes the last one), so PlanObjects must not be empty.
                 float noise = Mathf.PerlinNoise((float)i / width * scale, (float)j / height * scale);
-                GameObject gameObject = Instantiate(PlanObjects[Mathf.Min(Mathf.FloorToInt(noise * PlanObjects.Count), PlanObjects.Count - 1)], transform);
+                GameObject tile = Instantiate(PlanObjects[Mathf.Min(Mathf.FloorToInt(noise * PlanObjects.Count), PlanObjects.Count - 1)], transform);
                 // -halfSize plus size/2 cancels to zero, so tile centres sit at multiples of 3,
                 // one tile size below the origin.
-                gameObject.transform.localPosition = new Vector3(i * size - halfSize + size / 2f, -size, j * size - halfSize + size / 2f);
-                gameObject.transform.localScale = Vector3.one * size;
-                gameObject.layer = 9;
+                tile.transform.localPosition = new Vector3(i * size - halfSize + size / 2f, -size, j * size - halfSize + size / 2f);
+                tile.transform.localScale = Vector3.one * size;
+                tile.layer = 9;
             }
         }
     }

@@ -58,9 +58,8 @@ public static class XluaPlus
         return null;
     }
 
-    public static Sequence AppendLuaCallBack(this Sequence obj, LuaFunction _func)
+    public static Sequence AppendLuaCallBack(this Sequence obj, LuaFunction func)
     {
-        LuaFunction func = _func;
         // Errors from the Lua callback are logged, not rethrown into DOTween.
         return obj.AppendCallback(() =>
         {

@@ -5,7 +5,7 @@ namespace Battle
     public class BattleSceneController : MonoBehaviour
     {
         private BattleManager battleManager;
-        private const string resoucesPath = "Scene/";
+        private const string resourcesPath = "Scene/";
 
         /// <summary>
         /// BattleManager must be initialised before InitVisual, because the floor size reads
@@ -24,7 +24,7 @@ namespace Battle
             //plan
             string planName = "plan1";
             // Loads the prefab at Resources path Scene/plan1 and parents it under this object.
-            GameObject planObject = Object.Instantiate(Resources.Load<GameObject>(resoucesPath + planName), transform);
+            GameObject planObject = Object.Instantiate(Resources.Load<GameObject>(resourcesPath + planName), transform);
             var planCtrl = planObject.GetComponent<PlanControl>();
             planCtrl.InitSize(battleManager.mapWidth, battleManager.mapHeight);
         }

@@ -73,13 +73,11 @@ namespace Battle
         /// </summary>
         public static FilterDelegate CreateFilterFromEnemy(TriggerType type, int gid)
         {
-            var ttype = type;
-            var tgid = gid;
             FilterDelegate filter = (object obj) =>
             {
                 EffectBase eff = obj as EffectBase;
                 if (eff == null) return false;
-                if (eff.fromAgent != null && !eff.fromAgent.CheckForces(tgid) && eff.to == tgid)
+                if (eff.fromAgent != null && !eff.fromAgent.CheckForces(gid) && eff.to == gid)
                 {
                     return true;
                 }
@@ -94,13 +92,11 @@ namespace Battle
         /// </summary>
         public static FilterDelegate CreateFilterToGlobalID(TriggerType type, int gid)
         {
-            var ttype = type;
-            var tgid = gid;
             FilterDelegate filter = (object obj) =>
             {
                 EffectBase eff = obj as EffectBase;
                 if (eff == null) return false;
-                return eff.to == tgid;
+                return eff.to == gid;
             };
             return filter;
         }
@@ -110,13 +106,11 @@ namespace Battle
         /// </summary>
         public static FilterDelegate CreateFilterFromGlobalID(TriggerType type, int gid)
         {
-            var ttype = type;
-            var tgid = gid;
             FilterDelegate filter = (object obj) =>
             {
                 EffectBase eff = obj as EffectBase;
                 if (eff == null) return false;
-                return eff.from == tgid;
+                return eff.from == gid;
             };
             return filter;
         }
